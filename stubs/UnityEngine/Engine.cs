@@ -21,7 +21,7 @@ namespace UnityEngine
         public static readonly List<string> drawn = new List<string>();
 
         internal static List<Scene> scenes = new List<Scene>();
-        internal static Scene loaded;
+        public static Scene loadedScene { get; private set; }
         /// <summary>The loaded scene's objects.</summary>
         public static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Object> doomed = new List<Object>();
@@ -56,8 +56,6 @@ namespace UnityEngine
             PlayerPrefs.Load(prefsFile);
             Load(scenes.First(s => s.buildIndex == 0));
         }
-
-        public static Scene loadedScene => loaded;
 
         /// <summary>The loaded scene's first object of that name, active or not, else null.</summary>
         public static GameObject Find(string name) => objects.FirstOrDefault(o => o.name == name);
@@ -211,7 +209,7 @@ namespace UnityEngine
             }
             pending = null;
             pendingLoad = null;
-            loaded = scene;
+            loadedScene = scene;
             Say($"scene {scene.buildIndex} \"{scene.name}\" loaded");
             scene.build();
         }

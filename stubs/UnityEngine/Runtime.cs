@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public static class Application
     {
-        public static int loadedLevel => Engine.loaded.buildIndex;
+        public static int loadedLevel => Engine.loadedScene.buildIndex;
 
         /// <summary>Loads the scene with that build index at the end of the frame.</summary>
         public static void LoadLevel(int index) =>
