@@ -52,7 +52,6 @@ namespace UnityEngine
             AudioListener.volume = 1;
             GUI.skin = null;
             click = null;
-            pending = null;
             PlayerPrefs.Load(prefsFile);
             Load(scenes.First(s => s.buildIndex == 0));
         }
