@@ -13,9 +13,7 @@ public class MenuTests : Play
         File.WriteAllLines(prefs, new[] { "music=1", "sound=1" });
         Start();
         Time.timeScale = 0.01f;
-        Application.LoadLevel(0);
-        Host.Frame();
-        Host.Frame();
+        Load(0);
         Assert.False(Find("musicobject").activeSelf);
         Assert.Equal(0, AudioListener.volume);
         Assert.Equal(1, Time.timeScale);

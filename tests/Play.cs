@@ -24,7 +24,12 @@ public abstract class Play : IDisposable
     protected void Start(int scene = 0)
     {
         Host.Start(prefs);
-        if (scene == 0) return;
+        if (scene != 0) Load(scene);
+    }
+
+    /// <summary>Loads the scene through the engine and runs its first frame.</summary>
+    protected static void Load(int scene)
+    {
         Application.LoadLevel(scene);
         Host.Frame();
         Host.Frame();
