@@ -153,10 +153,11 @@ public class playerbus : MonoBehaviour
 		{
 			startmesage.SetActive (false);
 		}
-		// The countdown stops once it drops below zero, so it can end a little negative. For
+		// The countdown stops once it drops below zero, so it can end a little negative, and it
+		// stops when the level is cleared, so a clear never turns into a failure. For
 		// example, 125.5 seconds shows as "2:5.50": the whole minutes come from an integer cast
 		// and the seconds are not zero-padded.
-		if (startime >= 0) {
+		if (startime >= 0 && levelclear == false) {
 			startime -= Time.deltaTime;
 		}
 		string minutes = ((int)startime / 60).ToString ();

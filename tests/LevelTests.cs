@@ -30,6 +30,9 @@ public class LevelTests : Play
         Assert.Contains("texture clear at (300, 120, 450x240)", Engine.drawn);
         Assert.Equal(1, PlayerPrefs.GetInt("leveldone"));
         Assert.Equal(1, PlayerPrefs.GetInt("Intestritial"));
+        Bus.startime = 0.1f;
+        Host.Wait(20);
+        Assert.DoesNotContain("texture failed at (330, 108, 400x390)", Engine.drawn);
         Run("click 380 310");
         Assert.Equal(6, Loaded);
     }
