@@ -4,7 +4,7 @@ public class coinScript : MonoBehaviour {
 
     public Text coine;
     public GameObject sound;
-    int b=100;
+    int coinValue=100;
 	// Use this for initialization
 	void Start () {
 
@@ -25,10 +25,10 @@ public class coinScript : MonoBehaviour {
         if (col.gameObject.tag == "coine1")
         {
             this.sound.SetActive(true);
-           coine.text = b + string.Empty;
+           coine.text = coinValue + string.Empty;
             
             // Each coin adds 100 to the saved total, so three coins from zero give 300.
-            PlayerPrefs.SetInt("coine", PlayerPrefs.GetInt("coine") + 100);
+            PlayerPrefs.SetInt("coine", PlayerPrefs.GetInt("coine") + coinValue);
             coine.text = PlayerPrefs.GetInt("coine").ToString();
             
             Destroy(col.gameObject);
